@@ -18,8 +18,8 @@ public class MagneticMover : MonoBehaviour {
         // back to standard movement.
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null && player.GetComponent<PlayerController>().hasMagnet) {
-            Vector3 direction = transform.position - player.transform.position;
-            // The force points from the player toward this object, and its size grows with the
+            Vector3 direction = player.transform.position - transform.position;
+            // The force points from this object toward the player, and its size grows with the
             // distance between them.
             rb.AddForce(speedMagnetic * direction);
         } else {

@@ -92,11 +92,10 @@ public class MissionManager : MonoBehaviour {
 		int totalPilot = 0;
 		int totalPacifist = 0;
 
-		// Evade missions are counted as pilot and Pacific as pacifist; other types count toward
-		// the total only.
+		// Destroy missions are counted as destroyer, Evade as pilot and Pacific as pacifist.
 		foreach (Mission mission in allMissions) {
 			if (PlayerPrefs.GetInt("mission" + mission.getMissionKey()) == 1) {
-				if(mission.missionType == Mission.mType.Destroyer){
+				if(mission.missionType == Mission.mType.Destroy){
 					totalDestroyer++;
 				} else if(mission.missionType == Mission.mType.Evade){
 					totalPilot++;
@@ -104,7 +103,7 @@ public class MissionManager : MonoBehaviour {
 					totalPacifist++;
 				}
 	        }
-			if(mission.missionType == Mission.mType.Destroyer){
+			if(mission.missionType == Mission.mType.Destroy){
 				destroyerMissions.Add(mission);
 			} else if(mission.missionType == Mission.mType.Evade){
 				pilotMissions.Add(mission);

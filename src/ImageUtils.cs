@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class ImageUtils {
+    //cambia solo la trasparenza del colore
+    public static void setAplha(Graphic graphic, float alpha) {
+        Color color = graphic.color;
+        color.a = alpha;
+        graphic.color = color;
+    }
+}

@@ -1,0 +1,5 @@
+//tipi di controllo della navicella, salvati in PlayerPrefs "input_type"
+public enum InputType {
+    Touchpad,
+    Accelerometer
+}
