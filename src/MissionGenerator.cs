@@ -6,8 +6,8 @@ using System.Collections.Generic;
 public static class MissionGenerator {
 
     public static List<Mission> getAllMissions() {
-        // Evade, Pacific and most Destroy missions count lifetime totals; Death and NoBolt
-        // are durations and count only within one run.
+        // Death, NoBolt and the starship mission count within one run, the others count the
+        // lifetime totals (an Evade mission in one run could never be reached).
         return new List<Mission> {
             mission(Mission.mType.Destroy, Mission.tType.Asteroid, 100, false, "Destroy 100 asteroids"),
             mission(Mission.mType.Destroy, Mission.tType.Starship, 10, true, "Destroy 10 starships in one game"),

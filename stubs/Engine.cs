@@ -54,7 +54,7 @@ namespace UnityEngine {
             }
             foreach (Component component in live()) send(component, "Update");
             foreach (Coroutine coroutine in coroutines.ToList()) {
-                if (coroutine.steppedAt < frame && time + 1e-6 >= coroutine.resumeAt && coroutines.Contains(coroutine)) step(coroutine);
+                if (coroutine.steppedAt < frame && time + 1e-6 >= coroutine.resumeAt) step(coroutine);
             }
             foreach (GameObject gameObject in destroyed.ToList()) remove(gameObject);
             destroyed.Clear();

@@ -1,9 +1,7 @@
 // Stand-in of the Unity engine: objects, components and the hierarchy, as the scripts use them.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
     public class Object {
