@@ -196,7 +196,7 @@ public class GamePlayScore : MonoBehaviour {
 
         var eventAttributes = new Dictionary<string, object>();
         eventAttributes.Add("score", score);
-        eventAttributes.Add("time", gameplayTime);
+        eventAttributes.Add("time", gameGameplayTime);
         eventAttributes.Add("silicon", totalSiliconTaken);
         eventAttributes.Add("darkMatter", totalDarkMatterTaken);
         eventAttributes.Add("symbols", totalSymbolTaken);
@@ -205,7 +205,7 @@ public class GamePlayScore : MonoBehaviour {
         Analytics.CustomEvent(eventName, eventAttributes);
 
         //pubblico punteggio e tempo su leaderboards, solo su android
-        double milliseconds = TimeSpan.FromSeconds(gameplayTime).TotalMilliseconds;
+        double milliseconds = TimeSpan.FromSeconds(gameGameplayTime).TotalMilliseconds;
         androidReportScoreLeaderboard();
         androidReportTimeLeaderboard(milliseconds);
     }

@@ -74,7 +74,10 @@ public class GameplayTests {
         playAgain();
         for (int i = 0; i < 40; i++) score.addAsteroidDestroyed();
         for (int i = 0; i < 10; i++) score.addSharshipDestroyed();
+        Engine.Run(1);
         die();
+        Assert.Equal(3, PlayerPrefs.GetInt("gameplay_time"));
+        Assert.Equal(("LEADERBOARD_TIME_ID", 1000L), Social.scores.Last());
         Assert.Equal(100, PlayerPrefs.GetInt("asteroid"));
         Assert.Equal(20, PlayerPrefs.GetInt("starship"));
         Assert.Equal(1, PlayerPrefs.GetInt("missionDestroy100Asteroid"));
