@@ -202,7 +202,7 @@ public static class Scenes {
 
     static T ui<T>(string name, Transform parent, float alpha = 1) where T : Graphic, new() {
         T graphic = make<T>(name, Vector3.zero, parent);
-        ImageUtils.setAplha(graphic, alpha);
+        ImageUtils.setAlpha(graphic, alpha);
         return graphic;
     }
 

@@ -12,7 +12,7 @@ public class Fading : MonoBehaviour {
 
     void Update() {
         if (fadeDir != 0) {
-            ImageUtils.setAplha(fadeImage, Mathf.Clamp(fadeImage.color.a + fadeDir * Time.deltaTime / fadeTime, 0, 1));
+            ImageUtils.setAlpha(fadeImage, Mathf.Clamp(fadeImage.color.a + fadeDir * Time.deltaTime / fadeTime, 0, 1));
         }
     }
 

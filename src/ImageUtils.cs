@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public static class ImageUtils {
     //cambia solo la trasparenza del colore
-    public static void setAplha(Graphic graphic, float alpha) {
+    public static void setAlpha(Graphic graphic, float alpha) {
         Color color = graphic.color;
         color.a = alpha;
         graphic.color = color;

@@ -43,30 +43,30 @@ public class MissionManager : MonoBehaviour {
 		switch (type) {
 			case 0:
 				missions = destroyerMissions;
-				ImageUtils.setAplha(destroyerPanel, 1f);
-				ImageUtils.setAplha(pilotPanel, .3f);
-				ImageUtils.setAplha(pacifistPanel, .3f);
+				ImageUtils.setAlpha(destroyerPanel, 1f);
+				ImageUtils.setAlpha(pilotPanel, .3f);
+				ImageUtils.setAlpha(pacifistPanel, .3f);
 				break;
 
 			case 1:
 				missions = pilotMissions;
-				ImageUtils.setAplha(pilotPanel, 1f);
-				ImageUtils.setAplha(destroyerPanel, .3f);
-				ImageUtils.setAplha(pacifistPanel, .3f);
+				ImageUtils.setAlpha(pilotPanel, 1f);
+				ImageUtils.setAlpha(destroyerPanel, .3f);
+				ImageUtils.setAlpha(pacifistPanel, .3f);
 				break;
 
 			case 2:
 				missions = pacifistMissions;
-				ImageUtils.setAplha(pacifistPanel, 1f);
-				ImageUtils.setAplha(destroyerPanel, .3f);
-				ImageUtils.setAplha(pilotPanel, .3f);
+				ImageUtils.setAlpha(pacifistPanel, 1f);
+				ImageUtils.setAlpha(destroyerPanel, .3f);
+				ImageUtils.setAlpha(pilotPanel, .3f);
 				break;
 
 			default:
 				missions = destroyerMissions;
-				ImageUtils.setAplha(destroyerPanel, 1f);
-				ImageUtils.setAplha(pilotPanel, .3f);
-				ImageUtils.setAplha(pacifistPanel, .3f);
+				ImageUtils.setAlpha(destroyerPanel, 1f);
+				ImageUtils.setAlpha(pilotPanel, .3f);
+				ImageUtils.setAlpha(pacifistPanel, .3f);
 				break;
 		}
 
@@ -77,8 +77,8 @@ public class MissionManager : MonoBehaviour {
 			// keeps its prefab look and its name is not shown.
 			if (PlayerPrefs.GetInt("mission" +mission.getMissionKey()) == 1) {
 				missionUI.DescriptionText.text = mission.name;
-				ImageUtils.setAplha(missionUI.StatusImage, 1f);
-				ImageUtils.setAplha(missionUI.DescriptionText, 1f);	
+				ImageUtils.setAlpha(missionUI.StatusImage, 1f);
+				ImageUtils.setAlpha(missionUI.DescriptionText, 1f);	
 	        }
 
 	        // Passing false keeps the row's local layout instead of its world position.

@@ -35,8 +35,8 @@ public class SymbolManager : MonoBehaviour {
 			// Unlocked means the key exists at all, whatever its value.
 			if (PlayerPrefs.HasKey(symbol.getSymbolKey())){
 				symbolButton.SymbolText.text = symbol.name;
-				ImageUtils.setAplha(symbolButton.SymbolImage, 1f);   	
-				ImageUtils.setAplha(symbolButton.SymbolText, 1f);
+				ImageUtils.setAlpha(symbolButton.SymbolImage, 1f);   	
+				ImageUtils.setAlpha(symbolButton.SymbolText, 1f);
 				totalReached++;
 			}
 
