@@ -55,8 +55,8 @@ public class PlayerController : MonoBehaviour {
     private Vector3 movement;
     private Vector3 initialAcceleration;
     private Vector3 currentAcceleration;
-    private float GetAxisH;
-    private float GetAxisV;
+    private float axisH;
+    private float axisV;
     //settaggi controller
     private GameController gameController;
     private GamePlayScore gamePlayScore;
@@ -112,24 +112,24 @@ public class PlayerController : MonoBehaviour {
             // controls work however the phone is held.
             if (initialAcceleration.z >= 0) {
                 if (initialAcceleration.y >= 0) {
-                    GetAxisV = Mathf.Clamp(-currentAcceleration.x * 2, -1, 1);
-                    GetAxisH = Mathf.Clamp(-currentAcceleration.y * 4, -1, 1);
+                    axisV = Mathf.Clamp(-currentAcceleration.x * 2, -1, 1);
+                    axisH = Mathf.Clamp(-currentAcceleration.y * 4, -1, 1);
                 } else if (initialAcceleration.y < 0) {
-                    GetAxisV = Mathf.Clamp(currentAcceleration.x * 2, -1, 1);
-                    GetAxisH = Mathf.Clamp(-currentAcceleration.z * 4, -1, 1);
+                    axisV = Mathf.Clamp(currentAcceleration.x * 2, -1, 1);
+                    axisH = Mathf.Clamp(-currentAcceleration.z * 4, -1, 1);
                 }
             } else {
                 if (initialAcceleration.y >= 0) {
-                    GetAxisV = Mathf.Clamp(currentAcceleration.x * 2, -1, 1);
-                    GetAxisH = Mathf.Clamp(currentAcceleration.y * 4, -1, 1);
+                    axisV = Mathf.Clamp(currentAcceleration.x * 2, -1, 1);
+                    axisH = Mathf.Clamp(currentAcceleration.y * 4, -1, 1);
                 } else {
-                    GetAxisV = Mathf.Clamp(currentAcceleration.x * 2, -1, 1);
-                    GetAxisH = Mathf.Clamp(-currentAcceleration.z * 4, -1, 1);
+                    axisV = Mathf.Clamp(currentAcceleration.x * 2, -1, 1);
+                    axisH = Mathf.Clamp(-currentAcceleration.z * 4, -1, 1);
                 }
             }
 
 
-            movement = new Vector3(0, GetAxisH * typeCommands, GetAxisV * typeCommands) * speedAc;
+            movement = new Vector3(0, axisH * typeCommands, axisV * typeCommands) * speedAc;
             rb.velocity = movement;
 
         } else {
@@ -163,10 +163,9 @@ public class PlayerController : MonoBehaviour {
 
     //metodo legato allo sparo della navicella
     private void fire() {
-        bool inputFire = false;
         bool inputDownFire = false;
         // Any touch counts as fire. Only the first touch's Began phase restarts the hold timer.
-        inputFire = Input.touchCount > 0;
+        bool inputFire = Input.touchCount > 0;
 
         if (Input.touchCount > 0) {
             inputDownFire = Input.GetTouch(0).phase == TouchPhase.Began;
