@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of the Gameplay scene.
+// Tests of the Gameplay scene.
 public class GameplayTests {
     GamePlayScore score;
     PlayerController player;

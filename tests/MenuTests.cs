@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of the Menu, Missions and Symbols scenes.
+// Tests of the Menu, Missions and Symbols scenes.
 public class MenuTests {
     static string text(string name) {
         return Host.named(name)[0].GetComponent<Text>().text;
